@@ -30,12 +30,12 @@ public class ClickControl : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        isClickActive = true;
     }
 
     // Update is called once per frame
     void Update()
     {
-        isClickActive = true;
         if (isClickActive == true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -45,14 +45,14 @@ public class ClickControl : MonoBehaviour
                     return;
 
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                // Considers hits within 100 units on the given layers only.
+                // Considers hits within 100 units on the given layers only, and handles the nearest once.
                 RaycastHit[] hits = Physics.RaycastAll(ray, 100, layer);
 
                 for (int i = 0; i < hits.Length; i++)
                 {
                     RaycastHit hit = hits[i];
 
-                    bool rayCastActive = Physics.Raycast(ray, out hit, layer);
+                    bool rayCastActive = Physics.Raycast(ray, out hit, 100, layer);
 
                     if (rayCastActive && hit.collider != null)
                     {
@@ -84,6 +84,7 @@ public class ClickControl : MonoBehaviour
                                 hit.transform.GetComponent<FPH_NumPad_Interactor>().Interact();
                             }
                         }
+                        break;
                     }
                 }
             }

@@ -24,6 +24,12 @@ public class FloorButtonPuzzle : MonoBehaviour
 
     public void InformParent(GameObject floorButton)
     {
+        // Once solved, the puzzle takes no more steps.
+        if (expectedButtonIndex == solution.Length)
+        {
+            return;
+        }
+
         // A button missing from floorButtons gets -1 and never matches a step.
         int buttonIndex = GetButtonIndex(floorButton);
 

@@ -65,12 +65,17 @@ public class ClickTests : SceneTest
     [Fact]
     public void ClickedItemGoesIntoTheInventory()
     {
+        // A wall off the layer stands in front, and a second item behind.
+        Trigger(Make("Wall", 2)).transform.position = new Vector3(2, 0, -2);
         InventoryItem item = Clickable("item", 2).AddComponent<InventoryItem>();
+        InventoryItem behind = Clickable("item", 2).AddComponent<InventoryItem>();
+        behind.transform.position = new Vector3(2, 0, 3);
 
         Click(2);
 
         Assert.False(item.gameObject.activeSelf);
         Assert.Contains(item, InventoryItem.PickedItems);
+        Assert.True(behind.gameObject.activeSelf);
     }
 
     [Fact]
@@ -88,8 +93,7 @@ public class ClickTests : SceneTest
     [Fact]
     public void ClickZoneSetsClicksActiveWhileThePlayerIsInside()
     {
-        // ClickControl's own Update is kept from running so that only the zone sets the flag.
-        ClickControl.Instance.enabled = false;
+        InventoryItem item = Clickable("item", 2).AddComponent<InventoryItem>();
         Trigger(Make("Zone", 0)).gameObject.AddComponent<ClickStateController>();
         GameObject player = Player(5);
 
@@ -97,6 +101,8 @@ public class ClickTests : SceneTest
         Assert.True(ClickControl.Instance.IsClickActive);
         MoveTo(player, 5);
         Assert.False(ClickControl.Instance.IsClickActive);
+        Click(2);
+        Assert.True(item.gameObject.activeSelf);
     }
 
     [Fact]

@@ -59,6 +59,9 @@ public class PuzzleTests : SceneTest
         Assert.All(surfaces, s => Assert.Equal(unlit, s.material));
         Step();
         Assert.True(platform.transform.position.x > 0);
+        // Once solved, a step on a button is ignored.
+        MoveTo(player, 14);
+        Assert.False(buttons[2].GetComponent<FloorButton>().isPressed);
     }
 
     [Fact]

@@ -95,11 +95,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The nearest hit on every layer but Ignore Raycast.
+        /// The nearest hit on the given layers.
         /// </summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
-            hitInfo = Hits(ray, maxDistance, ~4).OrderBy(h => h.distance).FirstOrDefault();
+            hitInfo = Hits(ray, maxDistance, layerMask).OrderBy(h => h.distance).FirstOrDefault();
             return hitInfo.collider != null;
         }
 
